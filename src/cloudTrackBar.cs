@@ -148,11 +148,11 @@ namespace CloudToolkit050
             this.BackColor = Color.Transparent;
 
             // Paths come before calculateValueChange because the latter reads
-            // adjusterRectangle.Width. On this first call valueChange is still 0, so the bar X is
-            // value / 0, which is NaN when value is 0. The bar is placed properly once Resize or
-            // Value rebuilds the paths.
+            // adjusterRectangle.Width. On this first call valueChange is still 0, so the paths are
+            // built again once it is known, which places the bar at the start of the track.
             generateGraphicsPaths();
             calculateValueChange();
+            generateGraphicsPaths();
             //gradient1
             gradient1 = Color.FromArgb(229, 238, 249);
             //gradient2
@@ -249,7 +249,8 @@ namespace CloudToolkit050
             drawAdjusterBar(e.Graphics);
             // Drawing order sets the stacking: the marks and track first, then the bar over the
             // track, then the text on top.
-            drawText(e.Graphics);
+            if (showText)
+                drawText(e.Graphics);
         }
 
       
@@ -591,7 +592,6 @@ namespace CloudToolkit050
         {
             set
             {
-                // Nothing reads this flag; drawText always draws.
                 showText = value;
             }
             get
