@@ -125,15 +125,15 @@ namespace CloudToolkit050
 
         #region - "Icon Alignement Properties" -
         /// <summary>
-        /// Only stores the bitmap. iconPoint is recomputed by IconAlign and IconPadding, not here,
-        /// so the position keeps the icon size used at the last calculation.
+        /// Stores the bitmap and recomputes iconPoint, so the icon is placed by its own size at
+        /// the current alignment.
         /// </summary>
         public Bitmap Icon
         {
             get
             { return icon; }
             set
-            { icon = value; Invalidate(); }
+            { icon = value; CalculateIconPoint(); Invalidate(); }
         }
 
         public IconAlignement IconAlign
