@@ -129,12 +129,15 @@ namespace CloudToolkit050
         {
             // With locationY 5, padding 5 and heights 150 and 27, the groups land at y 5 and 160,
             // and nextLocation ends at 192.
-            nextLocation = locationY;
+            // The running position is local: a move below raises the group's Move event, whose
+            // handler calls SortItems again before this loop has finished.
+            Int32 position = locationY;
             for (Int32 i = 0; i < groupBoxes.Count; i++)
             {
-                groupBoxes[i].Location = new Point(locationX, nextLocation);
-                nextLocation += groupBoxes[i].Height + groupBoxPadding;
+                groupBoxes[i].Location = new Point(locationX, position);
+                position += groupBoxes[i].Height + groupBoxPadding;
             }
+            nextLocation = position;
         }
 
         /// <summary>
@@ -183,12 +186,12 @@ namespace CloudToolkit050
             // until a group is added while something is subscribed.
             if(GroupAdded != null)
             {
-                GroupAdded(this, e);
                 groupBoxNames = new String[groupBoxes.Count];
                 for(Int32 i =0;i<groupBoxNames.Length;i++)
                 {
                     groupBoxNames[i] = groupBoxes[i].Name;
                 }
+                GroupAdded(this, e);
             }
         }
         #endregion
