@@ -468,6 +468,7 @@ namespace CloudToolkit050
          {
              components = new System.ComponentModel.Container();
              this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+             this.Resize += new System.EventHandler(this.CloudSlideshow_Resize);
          }
 
          /// <summary>
