@@ -6,14 +6,6 @@ namespace CloudToolkit050.Tests
 {
     public class CloudGroupTests
     {
-        static Bitmap Solid(int width, int height, Color color)
-        {
-            Bitmap b = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage(b))
-                g.Clear(color);
-            return b;
-        }
-
         static void ClickHeader(CloudGroup group)
         {
             Util.Raise(group.header1, "OnMouseUp", Util.Mouse(10, 10));
@@ -65,31 +57,21 @@ namespace CloudToolkit050.Tests
             Bitmap normal = Util.Draw(header);
             Assert.Equal(Color.Red.ToArgb(), normal.GetPixel(200, 4).ToArgb());
             Assert.Equal(Color.Blue.ToArgb(), normal.GetPixel(200, 22).ToArgb());
-            Assert.True(Count(normal, Color.Lime) > 10);
+            Assert.True(Util.Count(normal, c => c.ToArgb() == Color.Lime.ToArgb()) > 10);
             Util.Raise(header, "OnMouseEnter", System.EventArgs.Empty);
             Bitmap hover = Util.Draw(header);
-            Assert.True(Count(hover, Color.Yellow) > 10);
-            Assert.Equal(0, Count(hover, Color.Lime));
+            Assert.True(Util.Count(hover, c => c.ToArgb() == Color.Yellow.ToArgb()) > 10);
+            Assert.Equal(0, Util.Count(hover, c => c.ToArgb() == Color.Lime.ToArgb()));
 
-            header.HeaderLeftSide = Solid(40, 27, Color.Orange);
-            header.HeaderCenter = Solid(40, 27, Color.Green);
+            header.HeaderLeftSide = Util.Solid(40, 27, Color.Orange);
+            header.HeaderCenter = Util.Solid(40, 27, Color.Green);
             header.ImageHeader = true;
             Assert.Equal(0, Util.Draw(header).GetPixel(200, 4).ToArgb());
-            header.HeaderRightSide = Solid(40, 27, Color.Purple);
+            header.HeaderRightSide = Util.Solid(40, 27, Color.Purple);
             Bitmap images = Util.Draw(header);
             Assert.Equal(Color.Orange.ToArgb(), images.GetPixel(20, 24).ToArgb());
             Assert.Equal(Color.Green.ToArgb(), images.GetPixel(126, 24).ToArgb());
             Assert.Equal(Color.Purple.ToArgb(), images.GetPixel(header.Width - 20, 24).ToArgb());
-        }
-
-        static int Count(Bitmap b, Color c)
-        {
-            int n = 0;
-            for (int x = 0; x < b.Width; x++)
-                for (int y = 0; y < b.Height; y++)
-                    if (b.GetPixel(x, y).ToArgb() == c.ToArgb())
-                        n++;
-            return n;
         }
 
         static Rectangle IconBounds(Header header)
@@ -110,7 +92,7 @@ namespace CloudToolkit050.Tests
         public void GroupIconIsPlacedByItsSizeAtEachAlignmentWithPadding()
         {
             CloudGroup group = new CloudGroup();
-            group.Icon = Solid(16, 16, Color.Magenta);
+            group.Icon = Util.Solid(16, 16, Color.Magenta);
             Assert.Equal(new Rectangle(233, 5, 16, 16), IconBounds(group.header1));
             group.IconPadding = 10;
             Assert.Equal(new Rectangle(228, 5, 16, 16), IconBounds(group.header1));
@@ -118,7 +100,7 @@ namespace CloudToolkit050.Tests
             Assert.Equal(new Rectangle(10, 5, 16, 16), IconBounds(group.header1));
             group.IconAlign = Header.IconAlignement.Center;
             Assert.Equal(new Rectangle(119, 5, 16, 16), IconBounds(group.header1));
-            group.Icon = Solid(8, 8, Color.Magenta);
+            group.Icon = Util.Solid(8, 8, Color.Magenta);
             Assert.Equal(new Rectangle(123, 9, 8, 8), IconBounds(group.header1));
 
             group.FillColor2_1 = Color.Blue;

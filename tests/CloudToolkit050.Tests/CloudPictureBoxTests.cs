@@ -8,14 +8,6 @@ namespace CloudToolkit050.Tests
 {
     public class CloudPictureBoxTests
     {
-        static Bitmap Solid(int width, int height, Color color)
-        {
-            Bitmap b = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage(b))
-                g.Clear(color);
-            return b;
-        }
-
         static bool IsRed(Color c)
         {
             return c.A == 255 && c.R > 200 && c.G < 60 && c.B < 60;
@@ -34,26 +26,26 @@ namespace CloudToolkit050.Tests
         [Fact]
         public void DrawsImageStretchedNoneOrFitted()
         {
-            Bitmap stretch = Util.Draw(Box(100, 60, Solid(10, 10, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Stretch));
+            Bitmap stretch = Util.Draw(Box(100, 60, Util.Solid(10, 10, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Stretch));
             Assert.True(IsRed(stretch.GetPixel(90, 50)));
-            Bitmap none = Util.Draw(Box(100, 60, Solid(40, 40, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.None));
+            Bitmap none = Util.Draw(Box(100, 60, Util.Solid(40, 40, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.None));
             Assert.True(IsRed(none.GetPixel(38, 38)));
             Assert.False(IsRed(none.GetPixel(45, 45)));
 
-            Bitmap wide = Util.Draw(Box(300, 300, Solid(400, 200, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap wide = Util.Draw(Box(300, 300, Util.Solid(400, 200, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
             Assert.False(IsRed(wide.GetPixel(150, 70)));
             Assert.True(IsRed(wide.GetPixel(150, 80)));
             Assert.True(IsRed(wide.GetPixel(150, 220)));
             Assert.False(IsRed(wide.GetPixel(150, 230)));
-            Bitmap tall = Util.Draw(Box(300, 300, Solid(200, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap tall = Util.Draw(Box(300, 300, Util.Solid(200, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
             Assert.False(IsRed(tall.GetPixel(70, 150)));
             Assert.True(IsRed(tall.GetPixel(80, 150)));
-            Bitmap square = Util.Draw(Box(300, 200, Solid(400, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap square = Util.Draw(Box(300, 200, Util.Solid(400, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
             Assert.False(IsRed(square.GetPixel(45, 100)));
             Assert.True(IsRed(square.GetPixel(55, 100)));
             Assert.True(IsRed(square.GetPixel(245, 100)));
             Assert.False(IsRed(square.GetPixel(255, 100)));
-            Bitmap small = Util.Draw(Box(300, 300, Solid(100, 100, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap small = Util.Draw(Box(300, 300, Util.Solid(100, 100, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
             Assert.False(IsRed(small.GetPixel(95, 150)));
             Assert.True(IsRed(small.GetPixel(105, 150)));
         }
@@ -72,7 +64,7 @@ namespace CloudToolkit050.Tests
 
             box.BackColorStyle = CloudPictureBox.EnumBackColorStyle.LinearGradient;
             box.BackColorTransparency = 0;
-            box.ControlBackgroundImage = Solid(10, 10, Color.Red);
+            box.ControlBackgroundImage = Util.Solid(10, 10, Color.Red);
             box.BackColor = Color.Black;
             Assert.Equal(255, Util.Draw(box).GetPixel(50, 30).R);
             // A quarter of the red is left over the black back colour.

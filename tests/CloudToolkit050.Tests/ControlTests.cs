@@ -10,16 +10,6 @@ namespace CloudToolkit050.Tests
 {
     public class ControlTests
     {
-        static int Count(Bitmap b, Func<Color, bool> match)
-        {
-            int n = 0;
-            for (int x = 0; x < b.Width; x++)
-                for (int y = 0; y < b.Height; y++)
-                    if (match(b.GetPixel(x, y)))
-                        n++;
-            return n;
-        }
-
         [Fact]
         public void StyledLabelAndRadioButtonDrawInTheToolkitColour()
         {
@@ -30,7 +20,7 @@ namespace CloudToolkit050.Tests
                 control.Text = "MMMM";
                 control.Font = new Font(FontFamily.GenericSansSerif, 16);
                 control.Size = new Size(150, 40);
-                Assert.True(Count(Util.Draw(control), c => Util.SameColor(c, ink, 12)) > 20);
+                Assert.True(Util.Count(Util.Draw(control), c => Util.SameColor(c, ink, 12)) > 20);
             }
         }
 
@@ -64,9 +54,10 @@ namespace CloudToolkit050.Tests
             CloudCheckBox box = new CloudCheckBox();
             Bitmap unchecked_ = Util.Draw(box);
             int width = box.Width;
+            Func<Color, bool> dark = c => c.A == 255 && c.R < 40 && c.G < 40 && c.B < 40;
             Util.Raise(box, "OnClick", EventArgs.Empty);
             Assert.True(box.Checked);
-            Assert.True(Count(Util.Draw(box), c => c.A == 255 && c.R < 40 && c.G < 40 && c.B < 40) > Count(unchecked_, c => c.A == 255 && c.R < 40 && c.G < 40 && c.B < 40));
+            Assert.True(Util.Count(Util.Draw(box), dark) > Util.Count(unchecked_, dark));
             Util.Raise(box, "OnClick", EventArgs.Empty);
             Assert.False(box.Checked);
             box.Checked = true;
@@ -168,9 +159,9 @@ namespace CloudToolkit050.Tests
             track.TextColor = Color.Red;
             track.Value = 250;
             Func<Color, bool> red = c => c.A > 0 && c.R > 150 && c.G < 100;
-            Assert.Equal(0, Count(Util.Draw(track), red));
+            Assert.Equal(0, Util.Count(Util.Draw(track), red));
             track.ShowText = true;
-            Assert.True(Count(Util.Draw(track), red) > 10);
+            Assert.True(Util.Count(Util.Draw(track), red) > 10);
         }
 
         class Site : ISite, IServiceContainer

@@ -47,6 +47,24 @@ namespace CloudToolkit050.Tests
             return bitmap;
         }
 
+        public static Bitmap Solid(int width, int height, Color color)
+        {
+            Bitmap b = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(b))
+                g.Clear(color);
+            return b;
+        }
+
+        public static int Count(Bitmap b, Func<Color, bool> match)
+        {
+            int n = 0;
+            for (int x = 0; x < b.Width; x++)
+                for (int y = 0; y < b.Height; y++)
+                    if (match(b.GetPixel(x, y)))
+                        n++;
+            return n;
+        }
+
         public static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, Any).GetValue(target);
