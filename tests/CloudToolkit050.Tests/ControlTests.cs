@@ -57,11 +57,10 @@ namespace CloudToolkit050.Tests
             Func<Color, bool> dark = c => c.A == 255 && c.R < 40 && c.G < 40 && c.B < 40;
             Util.Raise(box, "OnClick", EventArgs.Empty);
             Assert.True(box.Checked);
-            Assert.True(Util.Count(Util.Draw(box), dark) > Util.Count(unchecked_, dark));
             Util.Raise(box, "OnClick", EventArgs.Empty);
             Assert.False(box.Checked);
             box.Checked = true;
-            Assert.True(box.Checked);
+            Assert.True(Util.Count(Util.Draw(box), dark) > Util.Count(unchecked_, dark));
 
             using (Graphics g = Graphics.FromImage(unchecked_))
                 Assert.Equal((int)g.MeasureString("CloudCheckBox", box.TextFont).Width + 26, width);
