@@ -65,17 +65,21 @@ namespace CloudToolkit050
             {
                 drawCheck(g);
             }
+            brsh.Dispose();
+            pen.Dispose();
         }
 
         protected override void OnResize(EventArgs e)
         {
             // Repaints on every size change so the box and label are redrawn.
             this.Invalidate();
+            base.OnResize(e);
         }
         protected override void OnClick(EventArgs e)
         {
             cbChecked = !cbChecked;
             this.Invalidate();
+            base.OnClick(e);
         }
 
         private void drawCheck(Graphics g)
@@ -95,6 +99,8 @@ namespace CloudToolkit050
 
             g.FillPath(b, gp);
             g.DrawPath(Pens.Black, gp);
+            gp.Dispose();
+            b.Dispose();
         }
 
         #region PublicProperties
