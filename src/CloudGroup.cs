@@ -50,6 +50,8 @@ namespace CloudToolkit050
             if (disposing && (components != null))
             {
                 components.Dispose();
+                backColorPen.Dispose();
+                backColorBrush.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -132,6 +134,10 @@ namespace CloudToolkit050
         {
             // Only BorderColor, BorderWidth and FillColor1 are read here, even though every colour
             // setter calls this method.
+            if (backColorPen != null)
+                backColorPen.Dispose();
+            if (backColorBrush != null)
+                backColorBrush.Dispose();
             backColorPen = new Pen(header1.BorderColor);
             backColorPen.Width = header1.BorderWidth;
             backColorBrush = new SolidBrush(header1.FillColor1);
@@ -151,7 +157,7 @@ namespace CloudToolkit050
             // header's last row: with a 27 px header it begins at y 26 and is Height - 27 px high.
             e.Graphics.FillRectangle(backColorBrush, 0, 15, this.Width, this.Height);
             e.Graphics.DrawRectangle(backColorPen, 0, header1.Height - 1, this.Width - 1, this.Height - header1.Height);
-
+            base.OnPaint(e);
         }
         
 
@@ -466,26 +472,26 @@ namespace CloudToolkit050
         }
 
         /// <summary>
-        /// Each tick moves the height by animationIncrease. Once it passes the header height or
-        /// maximumHeight, the timer stops, the height is clamped and isOpen flips. For example,
-        /// closing 191 → 27 in 4 px steps reaches 27 after 41 ticks, overshoots to 23 on the 42nd,
-        /// and snaps back to 27. With AnimationSpeed 0 the height never changes and the timer never
-        /// stops.
+        /// Each tick moves the height by animationIncrease. Once a close passes the header height,
+        /// or an open passes maximumHeight, the timer stops, the height is clamped and isOpen is
+        /// set to the state reached. For example, closing 191 → 27 in 4 px steps reaches 27 after
+        /// 41 ticks, overshoots to 23 on the 42nd, and snaps back to 27. With AnimationSpeed 0 the
+        /// height never changes and the timer never stops.
         /// </summary>
         private void sizingTimer_Tick(object sender, System.EventArgs e)
         {
             this.Size = new Size(this.Width, this.Height + animationIncrease);
             this.Invalidate();
-            if (this.Height < header1.Height)
+            if (animationIncrease < 0 && this.Height < header1.Height)
             {
                 sizingTimer.Stop();
-                isOpen = !isOpen;
+                isOpen = false;
                 this.Height = header1.Height;
             }
-            if (this.Height > maximumHeight)
+            if (animationIncrease > 0 && this.Height > maximumHeight)
             {
                 sizingTimer.Stop();
-                isOpen = !isOpen;
+                isOpen = true;
                 this.Height = maximumHeight;
             }
         }
