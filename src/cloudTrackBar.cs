@@ -27,6 +27,8 @@ namespace CloudToolkit050
             if (disposing && (components != null))
             {
                 components.Dispose();
+                disposeGraphics();
+                lightBorderPen.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -385,6 +387,7 @@ namespace CloudToolkit050
         // private helper methods
         private void generateGraphicsPaths()
         {
+            disposeGraphics();
             //generate graphics path for minus bar
             graphicsPath_minus = new System.Drawing.Drawing2D.GraphicsPath();
             // The minus mark is three markSize wide and one high, vertically centred. For example,
@@ -453,6 +456,8 @@ namespace CloudToolkit050
                System.Drawing.Drawing2D.LinearGradientMode.Vertical);
             borderPen = new Pen(borderColor);
             textBrush = new SolidBrush(textColor);
+            gradientBrush_minus.Dispose();
+            gradientBrush_plus.Dispose();
             gradientBrush_minus = new System.Drawing.Drawing2D.LinearGradientBrush(
                 new PointF(0, this.Height / 2 - markSize / 2),
                 new PointF(0, this.Height / 2 + markSize / 2),
@@ -465,6 +470,15 @@ namespace CloudToolkit050
                 gradient1,
                 gradient2);
 
+        }
+
+        // release the paths, brushes and pens that generateGraphicsPaths built last time
+        private void disposeGraphics()
+        {
+            foreach (IDisposable d in new IDisposable[] { graphicsPath_minus, graphicsPath_plus, gradientBrush_minus, gradientBrush_plus,
+                gradientBrush_adjusBar, gradientBrush2_adjusBar, gradientBrush_adjuster, borderPen, textBrush })
+                if (d != null)
+                    d.Dispose();
         }
 
         // draw minus bar in trackbar
@@ -539,9 +553,10 @@ namespace CloudToolkit050
                 if (this.value < value)
                     this.value = value;
 
-                generateGraphicsPaths();
                 calculateValueChange();
+                generateGraphicsPaths();
                 updateValueText();
+                this.Invalidate();
             }
             get
             {
@@ -561,9 +576,10 @@ namespace CloudToolkit050
                 if (this.value > value)
                     this.value = value;
 
-                generateGraphicsPaths();
                 calculateValueChange();
+                generateGraphicsPaths();
                 updateValueText();
+                this.Invalidate();
             }
             get
             {
@@ -593,6 +609,7 @@ namespace CloudToolkit050
             set
             {
                 showText = value;
+                this.Invalidate();
             }
             get
             {
@@ -717,6 +734,9 @@ namespace CloudToolkit050
 
         private void CloudTrackBar_Resize(object sender, System.EventArgs e)
         {
+            // The track width changes, so the pixel ratio is recomputed and the bar placed again.
+            generateGraphicsPaths();
+            calculateValueChange();
             generateGraphicsPaths();
             Invalidate();
         }
@@ -728,11 +748,11 @@ namespace CloudToolkit050
                 // the cursor moves quickly past them.
                 if (e.X > adjusterRectangle.X && e.X < adjusterRectangle.X + adjusterRectangle.Width)
                 {
-                    // The value is derived from the bar's left edge (cursor minus grab offset). It
-                    // can go negative and is not clamped to minimum or maximum, unlike the Value
-                    // setter.
+                    // The value is derived from the bar's left edge (cursor minus grab offset). A bar
+                    // grabbed right of its left edge and dragged to the track start would go below
+                    // the minimum, so it stops at MinimumValue.
                     float f = valueChange * (e.X - (adjusterRectangle.X+mousePointFromLeftBorderOfSlider ));
-                    value = (int)f;
+                    value = Math.Max((int)f, minimumValue);
                     
                     // Here the event fires before the text and paths update, the reverse of the
                     // Value setter's order.
