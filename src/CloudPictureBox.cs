@@ -90,7 +90,10 @@ namespace CloudToolkit050
                     // value makes MakeTransparentImage throw. The empty catch swallows that, so
                     // transparentImage keeps its earlier copy, and OnPaint skips the image while
                     // backgroundImage is null.
+                    Image oldImage = transparentImage;
                     transparentImage = MakeTransparentImage(backgroundImage, ((float)backgroundImageTransparency / 100));
+                    if (oldImage != null)
+                        oldImage.Dispose();
                 }
                 catch 
                 {
@@ -113,7 +116,10 @@ namespace CloudToolkit050
                     {
                         backgroundImageTransparency = value;
                         this.Invalidate();
+                        Image oldImage = transparentImage;
                         transparentImage = MakeTransparentImage(backgroundImage, ((float)value / 100));
+                        if (oldImage != null)
+                            oldImage.Dispose();
                     }
                     catch 
                     {
@@ -244,7 +250,8 @@ namespace CloudToolkit050
              if (backColorStyle == EnumBackColorStyle.Solid)
              {
                  Color fillColor = this.BackColor;
-                 
+                 if (backgroundBrush != null)
+                     backgroundBrush.Dispose();
                  backgroundBrush = new SolidBrush(fillColor);
                 
                  // The solid fill covers the whole client area, including the outer pixel ring
@@ -308,7 +315,7 @@ namespace CloudToolkit050
                           * the control's size but preserve original aspect ratio */
                          bool imageIsHorizontal = false;
                          bool originalImageIsSquare = false;
-                         if (backgroundImage.Width > backgroundImage.Height)
+                         if (backgroundImage.Width * this.Height > backgroundImage.Height * this.Width)
                          {
                              imageIsHorizontal = true;
                          }
@@ -363,17 +370,18 @@ namespace CloudToolkit050
                          {
                              if (imageIsHorizontal)
                              {
-                                 // A wide image takes the control's full width and keeps its
-                                 // aspect ratio. For example, a 400x200 image in a 300x300 control
-                                 // gives ratio 2, a 300x150 image, and y = 150 - 75 = 75.
+                                 // An image wider in shape than the control takes the control's
+                                 // full width and keeps its aspect ratio. For example, a 400x200
+                                 // image in a 300x300 control gives ratio 2, a 300x150 image, and
+                                 // y = 150 - 75 = 75.
                                  ratio = (float)backgroundImage.Width / (float)backgroundImage.Height;
                                  scaledImageWidth = this.Width;
                                  scaledImageHeight = this.Width / ratio;
                              }
                              else
                              {
-                                 // A tall image takes the control's full height. For example, a
-                                 // 200x400 image in a 300x300 control gives ratio 2, a 150x300
+                                 // Any other image takes the control's full height. For example,
+                                 // a 200x400 image in a 300x300 control gives ratio 2, a 150x300
                                  // image, and x = 150 - 75 = 75.
                                  ratio = (float)backgroundImage.Height / (float)backgroundImage.Width;
                                  scaledImageWidth = this.Height / ratio;
@@ -431,6 +439,7 @@ namespace CloudToolkit050
              from = new Point(2, this.Height - 1);
              to = new Point(this.Width - 3, this.Height - 1);
              e.Graphics.DrawLine(linePen, from, to);
+             linePen.Dispose();
              linePen = new Pen(lighter);
 
              // These 1x1 ellipses sit on the outer corner pixels in a lighter shade, which softens
@@ -443,6 +452,7 @@ namespace CloudToolkit050
              e.Graphics.DrawEllipse(linePen, this.Width - 1, 1, 1, 1);
              e.Graphics.DrawEllipse(linePen, this.Width - 2, this.Height - 1, 1, 1);
              e.Graphics.DrawEllipse(linePen, this.Width - 1, this.Height - 2, 1, 1);
+             linePen.Dispose();
 
              linePen = new Pen(lighter2);
              // The inner diagonal pixel of each corner gets a third shade to finish the rounding.
@@ -450,6 +460,7 @@ namespace CloudToolkit050
              e.Graphics.DrawEllipse(linePen, 1, this.Height - 2, 1, 1);
              e.Graphics.DrawEllipse(linePen, this.Width - 2, 1, 1, 1);
              e.Graphics.DrawEllipse(linePen, this.Width - 2, this.Height - 2, 1, 1);
+             linePen.Dispose();
          }
 
          protected override void Dispose(bool disposing)
@@ -473,12 +484,15 @@ namespace CloudToolkit050
 
          /// <summary>
          /// Both colors take backColorTransparency as their alpha. The gradient runs vertically
-         /// from the top to the current Height, and each call creates a new brush.
+         /// from the top to the current Height, and each call replaces the brush, releasing the
+         /// previous one.
          /// </summary>
          private void generateGradientBrush()
          {
              Color firstColor = Color.FromArgb(backColorTransparency, firstGradientColor);
              Color secondColor = Color.FromArgb(backColorTransparency, secondGradientColor);
+             if (gradientBackgroundBrush != null)
+                 gradientBackgroundBrush.Dispose();
              gradientBackgroundBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, this.Height), firstColor, secondColor);
 
          }
