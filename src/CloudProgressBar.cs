@@ -61,6 +61,7 @@ namespace CloudToolkit050
         protected override void OnResize(EventArgs e)
         {
             this.Invalidate();
+            base.OnResize(e);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -77,7 +78,7 @@ namespace CloudToolkit050
 
 
             //Calculate length of progress bar
-            float percent = ((float)(val - min) / (float)(max - min));
+            float percent = max == min ? 0 : ((float)(val - min) / (float)(max - min));
             int width = (int)((PBarRec.Width) * percent);
             PBarRec.Width = width;
             // The glass overlay covers the top half of the whole control, not just the filled
@@ -184,10 +185,10 @@ namespace CloudToolkit050
                 Rectangle oldBar = this.ClientRectangle;
 
                 //calculate bar dimensions/
-                float percent = ((float)(val - min) / (float)(max - min));
+                float percent = max == min ? 0 : ((float)(val - min) / (float)(max - min));
                 newBar.Width = (int)(newBar.Width * percent);
                 //old dimensions a calculated so only the minimum portion of the bar is repainted/
-                percent = ((float)(oldValue - min) / (float)(max - min));
+                percent = max == min ? 0 : ((float)(oldValue - min) / (float)(max - min));
                 oldBar.Width = (int)(oldBar.Width * percent);
                 // Only the strip between the old and new bar ends is repainted. For example, going
                 // from 20% to 50% on 100 px invalidates X 20, width 30, full height.
