@@ -21,6 +21,11 @@ namespace CloudToolkit050
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                foreach (IDisposable d in new IDisposable[] { useFont, textBrush, borderPen, fillBrush, fillBrush2, textBrushNormal, textBrushMouseOn })
+                    d.Dispose();
+            }
             base.Dispose(disposing);
         }
 

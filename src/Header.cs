@@ -48,9 +48,11 @@ namespace CloudToolkit050
             fillColor2 = Color.FromArgb(227, 238, 253);
             fillColor2_1 = Color.FromArgb(205, 225, 250);
             fillColor2_2 = Color.FromArgb(226, 237, 253);
-            // The two lines after this replace borderPen and fillBrush. This fillBrush fades over
-            // the full height rather than the top half until generatePensNBrushes runs again.
+            // The lines after this release and replace borderPen and fillBrush. This fillBrush fades
+            // over the full height rather than the top half until generatePensNBrushes runs again.
             generatePensNBrushes();
+            borderPen.Dispose();
+            fillBrush.Dispose();
             borderPen = new Pen(borderColor);
             fillBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, this.Height), fillColor1, fillColor2);
         }
@@ -75,8 +77,8 @@ namespace CloudToolkit050
         }
 
         /// <summary>
-        /// The width is kept only on the current pen. Any setter that calls generatePensNBrushes
-        /// builds a new pen of width 1, so the width has to be set again after a colour change.
+        /// The width is kept on the current pen, and generatePensNBrushes carries it over to the
+        /// pen it builds after a colour change.
         /// </summary>
         public Single BorderWidth
         {
@@ -224,7 +226,12 @@ namespace CloudToolkit050
         /// </summary>
         private void generatePensNBrushes()
         {
-            borderPen = new Pen(borderColor);
+            // The previous pen and brushes are released; the border keeps its width.
+            float borderWidth = borderPen == null ? 1 : borderPen.Width;
+            foreach (IDisposable d in new IDisposable[] { borderPen, fillBrush, fillBrush2, textBrushNormal, textBrushMouseOn })
+                if (d != null)
+                    d.Dispose();
+            borderPen = new Pen(borderColor, borderWidth);
             fillBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, (this.Height / 2)), fillColor1, fillColor2);
             fillBrush2 = new LinearGradientBrush(new Point(0, (this.Height / 2)), new Point(0, this.Height), fillColor2_1, fillColor2_2);
 
