@@ -141,6 +141,10 @@ namespace CloudToolkit050
 			buttonState = ButtonState.Normal;
 			Invalidate();
 
+			// Only a left-button release over the button acts; one dragged off it does nothing.
+			if (e.Button != System.Windows.Forms.MouseButtons.Left || !ClientRectangle.Contains(e.Location))
+				return;
+
 			// Actions apply only when the direct parent is a CloudForm; otherwise c is null, the
 			// call below throws, and the empty catch swallows it, so the release does nothing.
 			CloudForm c = Parent as CloudForm;
