@@ -43,6 +43,11 @@ namespace CloudToolkit050
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                buttonDesignBrush.Dispose();
+                buttonDesignBrushMouseOn.Dispose();
+            }
             base.Dispose(disposing);
         }
         private void InitializeComponent()
@@ -129,14 +134,13 @@ namespace CloudToolkit050
                     // word is stacked as well.
                     if (this.Controls[i].GetType().ToString().Contains("CloudButton"))
                     {
+                        // The standard height is applied before dif is advanced, so the positions
+                        // follow the new heights in this same pass.
+                        if (useStandardHeight && this.Controls[i].Height != standardHeight)
+                            this.Controls[i].Height = standardHeight;
                         this.Controls[i].Location = new Point(0, dif - i);
                         this.Controls[i].Size = new Size(this.Width, this.Controls[i].Height);
                         dif += this.Controls[i].Height;
-                        // The standard height is applied after dif has been advanced. A child's
-                        // first pass therefore uses its old height, and positions only settle on
-                        // the next call.
-                        if (useStandardHeight && this.Controls[i].Height != standardHeight)
-                            this.Controls[i].Height = standardHeight;
 
                         // Keeps the running bottom edge and the index of the last stacked button.
                         // buttonRectangle is built from these.
