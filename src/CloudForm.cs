@@ -209,6 +209,8 @@ namespace CloudToolkit050
         /// </summary>
         private void calculateGradients()
         {
+                if (gradientBrush1 != null)
+                    gradientBrush1.Dispose();
                 gradientBrush1 = new LinearGradientBrush(new Point(0, 0), new Point(0, this.Height), firstGradientColor_1, firstGradientColor_2);
         }
         /// <summary>
@@ -222,7 +224,9 @@ namespace CloudToolkit050
             e.Graphics.FillRectangle(b, r);
             // On first paint, borderpoints can still be all zero if no resize has run yet. The
             // polygon is then empty and only the Magenta fill shows.
-            e.Graphics.FillPolygon(new SolidBrush(this.BackColor), borderpoints);
+            using (Brush back = new SolidBrush(this.BackColor))
+                e.Graphics.FillPolygon(back, borderpoints);
+            b.Dispose();
             fillCaption(e.Graphics);
             drawBorder(e.Graphics);
             drawCaptionText(e.Graphics);
@@ -263,7 +267,8 @@ namespace CloudToolkit050
                 e.DrawLine(p3, new Point(0,captionHeight), new Point( this.Width,captionHeight));
                 e.DrawLine(p4, new Point(0,captionHeight+1), new Point(this.Width, captionHeight+1));
             }
-          
+            p3.Dispose();
+            p4.Dispose();
         }
         /// <summary>
         /// Recomputes everything that depends on size. The caption buttons are right-aligned with a
@@ -323,6 +328,9 @@ namespace CloudToolkit050
         }
         private void generateCaptionBrushes()
         {
+            foreach (Brush old in new Brush[] { gradientCaptionBrush2, gradientCaptionBrush3, gradientCaptionBrush2_Disabled, gradientCaptionBrush3_Disabled })
+                if (old != null)
+                    old.Dispose();
             gradientCaptionBrush2 = new LinearGradientBrush(new PointF(0, 0 ), new PointF(0, captionHeight), Color.FromArgb(226, 238, 253),Color.FromArgb(217, 232, 252));
             // Starts at y = 11 so it lines up with lowerCaptionPart. The inactive brush starts at
             // 0 instead.
@@ -336,6 +344,7 @@ namespace CloudToolkit050
             Pen borderPen = new Pen(Color.Black);
 
             e.DrawLines(borderPen, borderpoints);
+            borderPen.Dispose();
 
             // The 3px side and bottom border is drawn just inside the black outline and starts
             // below the caption lines.

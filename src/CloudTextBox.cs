@@ -45,8 +45,8 @@ namespace CloudToolkit050
 
         #region - "OnPaint" -
         /// <summary>
-        /// Both paint overrides draw the border and then fill Bounds with the same colour, making a
-        /// new pen and brush on every call.
+        /// Both paint overrides draw the border and then fill Bounds with the same colour, making and
+        /// releasing a pen and brush on every call.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -55,6 +55,8 @@ namespace CloudToolkit050
             e.Graphics.DrawRectangle(borderPen, 1, 1, this.Width - 1, this.Height - 1);
             Brush baseBrush = new SolidBrush(borderLineColor);
             e.Graphics.FillRectangle(baseBrush, this.Bounds);
+            borderPen.Dispose();
+            baseBrush.Dispose();
         }
         protected override void OnPaintBackground(PaintEventArgs e)
         {
@@ -63,6 +65,8 @@ namespace CloudToolkit050
             e.Graphics.DrawRectangle(borderPen, 1, 1, this.Width - 1, this.Height - 1);
             Brush baseBrush = new SolidBrush(borderLineColor);
             e.Graphics.FillRectangle(baseBrush, this.Bounds);
+            borderPen.Dispose();
+            baseBrush.Dispose();
         }
         #endregion
 

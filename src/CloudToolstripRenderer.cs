@@ -48,6 +48,8 @@ namespace CloudToolkit050
             p.AddLine(new PointF(e.Item.Width - 10, (e.Item.Height / 3)*2f), new PointF(e.Item.Width - 6, e.Item.Height / 2f));
             p.AddLine(new PointF(e.Item.Width - 6, e.Item.Height / 2f), new PointF(e.Item.Width - 10, e.Item.Height / 3f));
             e.Graphics.FillPath(brush, p);
+            brush.Dispose();
+            p.Dispose();
         }
 
         /// <summary>
@@ -77,7 +79,10 @@ namespace CloudToolkit050
                 // it.
                 e.Graphics.DrawRectangle(backgroundPen, 1, 1, e.Item.Width - 2, e.Item.Height - 2);
                 e.Graphics.DrawRectangle(backgroundPen2, 2, 2, e.Item.Width - 4, e.Item.Height - 4);
-               
+                gradientBrush1.Dispose();
+                gradientBrush2.Dispose();
+                backgroundPen.Dispose();
+                backgroundPen2.Dispose();
             }
         }
 
@@ -108,6 +113,8 @@ namespace CloudToolkit050
                 Rectangle backgroundRectangle = e.AffectedBounds;
                 e.Graphics.FillRectangle(backgroundBrush, backgroundRectangle);
                 e.Graphics.DrawLine(backgroundPen, new Point(e.AffectedBounds.Width, e.AffectedBounds.Y), new Point(e.AffectedBounds.Width, e.AffectedBounds.Height));
+                backgroundBrush.Dispose();
+                backgroundPen.Dispose();
         }
 
         /// <summary>
@@ -124,17 +131,19 @@ namespace CloudToolkit050
                 Rectangle backgroundRectangle2 = new Rectangle(3, firstGradientHeight, e.Item.Width-6, e.Item.Height - firstGradientHeight-1);
                 e.Graphics.FillRectangle(gradientBrush1, backgroundRectangle1);
                 e.Graphics.FillRectangle(gradientBrush2, backgroundRectangle2);
+                gradientBrush1.Dispose();
+                gradientBrush2.Dispose();
                 if (e.ToolStrip is MenuStrip)
                 {
                     Pen backgroundPen = new Pen(Color.FromArgb(163, 194, 231));
                     e.Graphics.DrawRectangle(backgroundPen, 3, 1, e.Item.Width-6, e.Item.Height-2);
-
+                    backgroundPen.Dispose();
                 }
                 else
                 {
                     Pen backgroundPen = new Pen(Color.FromArgb(194, 169, 119));
                     e.Graphics.DrawRectangle(backgroundPen, 4, 1, e.Item.Width-6, e.Item.Height-2);
-                
+                    backgroundPen.Dispose();
                 }
 
             }
@@ -149,12 +158,14 @@ namespace CloudToolkit050
                 {
                     Brush backgroundBrush = new SolidBrush(Color.FromArgb(246, 249, 253));
                     e.Graphics.FillRectangle(backgroundBrush, 1, 1, e.Item.Width, e.Item.Height);
+                    backgroundBrush.Dispose();
                     if (e.ToolStrip is MenuStrip)
                     {
                         Pen backgroundPen = new Pen(Color.FromArgb(112, 148, 191));
                         e.Graphics.DrawLine(backgroundPen, 1, 1, e.Item.Width - 2, 1);
                         e.Graphics.DrawLine(backgroundPen, 1, 1, 1, e.Item.Height - 1);
                         e.Graphics.DrawLine(backgroundPen, e.Item.Width - 2, 1, e.Item.Width - 2, e.Item.Height - 1);
+                        backgroundPen.Dispose();
                     }
                 }
                 else
@@ -170,7 +181,9 @@ namespace CloudToolkit050
                     e.Graphics.FillRectangle(gradientBrush2, backgroundRectangle2);
                     Pen backgroundPen = new Pen(Color.FromArgb(194, 169, 119));
                     e.Graphics.DrawRectangle(backgroundPen, 1, 1, e.Item.Width - 2, e.Item.Height - 2);
-
+                    gradientBrush1.Dispose();
+                    gradientBrush2.Dispose();
+                    backgroundPen.Dispose();
                 }
 
             }
@@ -183,6 +196,11 @@ namespace CloudToolkit050
         /// </summary>
         protected override void OnRenderToolStripBackground(ToolStripRenderEventArgs e)
             {
+                // The brushes of the previous paint are released before new ones are made.
+                if (gradientBrush1 != null)
+                    gradientBrush1.Dispose();
+                if (gradientBrush2 != null)
+                    gradientBrush2.Dispose();
                 if (e.ToolStrip is MenuStrip)
                 {
                     e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
@@ -256,6 +274,7 @@ namespace CloudToolkit050
                 {
                     e.Graphics.DrawLine(separatorPen, new Point(e.Item.Width / 2 , 2), new Point(e.Item.Width / 2 , e.Item.Height - 2));
                 }
+                separatorPen.Dispose();
             }
 
             /// <summary>
@@ -272,9 +291,11 @@ namespace CloudToolkit050
                     // The stretch of the top edge up to ConnectedArea.Width is drawn in the pale
                     // fill colour; the next line draws the rest in blue. With no owner item,
                     // ConnectedArea is empty (width 0), so the blue line spans the whole top edge.
-                    e.Graphics.DrawLine(new Pen(Color.FromArgb(246, 249, 253)), 2, 0, e.ConnectedArea.Width, 0);
+                    using (Pen palePen = new Pen(Color.FromArgb(246, 249, 253)))
+                        e.Graphics.DrawLine(palePen, 2, 0, e.ConnectedArea.Width, 0);
                     e.Graphics.DrawLine(backgroundPen, e.AffectedBounds.Width - 1, 1, e.AffectedBounds.Width - 1, e.AffectedBounds.Height - 1);
                     e.Graphics.DrawLine(backgroundPen, e.ConnectedArea.Width, 0, e.AffectedBounds.Width - 1, 0);
+                    backgroundPen.Dispose();
                 }
 
             }
