@@ -231,6 +231,12 @@ namespace CloudToolkit050
                 "Border color",
                 "Colors",
                 "Set the border color of control"));
+
+            items.Add(new DesignerActionMethodItem(this,
+                "InvertColors",
+                "Invert colors",
+                "Colors",
+                "Set the gradient to the inverse of the back and fore colors"));
             
             items.Add(new DesignerActionPropertyItem(
                "FigureSize",
