@@ -97,6 +97,10 @@ namespace CloudToolkit050.Tests
         {
             CloudForm form = new CloudForm();
             CloudCaptionButton maximize = Button(form, CloudCaptionButton.ButtonType.Maximize);
+            Util.Raise(maximize, "OnMouseUp", Util.Mouse(40, 5));
+            Assert.Equal(FormWindowState.Normal, form.WindowState);
+            Util.Raise(maximize, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            Assert.Equal(FormWindowState.Normal, form.WindowState);
             Util.Raise(maximize, "OnMouseDown", Util.Mouse(5, 5));
             Util.Raise(maximize, "OnMouseUp", Util.Mouse(5, 5));
             Assert.Equal(FormWindowState.Maximized, form.WindowState);

@@ -43,13 +43,29 @@ namespace CloudToolkit050.Tests
             group.Open();
             Assert.True(Util.Pump(() => group.IsOpen));
             Assert.Equal(191, group.Height);
+
+            // Closed at once while the close animates: the animation ends closed.
+            group.Close();
+            group.IsOpen = false;
+            Util.Pump(() => false, 200);
+            Assert.False(group.IsOpen);
+            Assert.Equal(27, group.Height);
+
+            // Open above a lowered MaximumHeight, a close still reaches the header height.
+            group.IsOpen = true;
+            group.MaximumHeight = 100;
+            group.Close();
+            Assert.True(Util.Pump(() => !group.IsOpen));
+            Assert.Equal(27, group.Height);
         }
 
         [Fact]
         public void HeaderPaintsGradientHalvesTextInBothColoursAndImages()
         {
             Header header = new Header();
+            header.BorderWidth = 3;
             header.FillColor1 = header.FillColor2 = Color.Red;
+            Assert.Equal(3f, header.BorderWidth);
             header.FillColor2_1 = header.FillColor2_2 = Color.Blue;
             header.FontColorNormal = Color.Lime;
             header.FontColorMouseOn = Color.Yellow;

@@ -45,6 +45,13 @@ namespace CloudToolkit050.Tests
             Assert.True(IsRed(square.GetPixel(55, 100)));
             Assert.True(IsRed(square.GetPixel(245, 100)));
             Assert.False(IsRed(square.GetPixel(255, 100)));
+            // Wider (or narrower) in shape than the image, the control still holds it whole.
+            Bitmap wider = Util.Draw(Box(600, 150, Util.Solid(400, 200, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Assert.False(IsRed(wider.GetPixel(140, 75)));
+            Assert.True(IsRed(wider.GetPixel(160, 75)));
+            Bitmap narrower = Util.Draw(Box(150, 600, Util.Solid(200, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Assert.False(IsRed(narrower.GetPixel(75, 140)));
+            Assert.True(IsRed(narrower.GetPixel(75, 160)));
             Bitmap small = Util.Draw(Box(300, 300, Util.Solid(100, 100, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
             Assert.False(IsRed(small.GetPixel(95, 150)));
             Assert.True(IsRed(small.GetPixel(105, 150)));
@@ -61,6 +68,12 @@ namespace CloudToolkit050.Tests
             box.BackColorStyle = CloudPictureBox.EnumBackColorStyle.Solid;
             box.BackColor = Color.Green;
             Assert.Equal(Color.Green.ToArgb(), Util.Draw(box).GetPixel(50, 30).ToArgb());
+            // The brushes of one paint are released by the next.
+            Brush gradient = Util.Field<Brush>(box, "gradientBackgroundBrush");
+            Brush solid = Util.Field<Brush>(box, "backgroundBrush");
+            Util.Draw(box);
+            Assert.Throws<ArgumentException>(() => gradient.Clone());
+            Assert.Throws<ArgumentException>(() => solid.Clone());
 
             box.BackColorStyle = CloudPictureBox.EnumBackColorStyle.LinearGradient;
             box.BackColorTransparency = 0;

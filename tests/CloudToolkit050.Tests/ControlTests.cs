@@ -37,7 +37,6 @@ namespace CloudToolkit050.Tests
             list.Width = 200;
             Assert.All(buttons, b => Assert.Equal(200, b.Width));
             list.StandardHeight = 30;
-            list.sortItems();
             Assert.Equal(new[] { 0, 29, 58 }, buttons.Select(b => b.Top));
             Assert.All(buttons, b => Assert.Equal(30, b.Height));
 
@@ -55,10 +54,13 @@ namespace CloudToolkit050.Tests
             Bitmap unchecked_ = Util.Draw(box);
             int width = box.Width;
             Func<Color, bool> dark = c => c.A == 255 && c.R < 40 && c.G < 40 && c.B < 40;
+            int clicks = 0;
+            box.Click += delegate { clicks++; };
             Util.Raise(box, "OnClick", EventArgs.Empty);
             Assert.True(box.Checked);
             Util.Raise(box, "OnClick", EventArgs.Empty);
             Assert.False(box.Checked);
+            Assert.Equal(2, clicks);
             box.Checked = true;
             Assert.True(Util.Count(Util.Draw(box), dark) > Util.Count(unchecked_, dark));
 
@@ -129,6 +131,22 @@ namespace CloudToolkit050.Tests
             Util.Raise(track, "OnMouseDown", Util.Mouse(100, 43));
             Util.Raise(track, "OnMouseMove", Util.Mouse(150, 43));
             Assert.Equal(dragged, track.Value);
+
+            // After a resize the ratio follows the new track, 453 - 84 = 369 px.
+            track.Value = 0;
+            track.Width = 453;
+            Util.Raise(track, "OnMouseDown", Util.Mouse(43, 43));
+            Util.Raise(track, "OnMouseMove", Util.Mouse(227, 43));
+            Util.Raise(track, "OnMouseUp", Util.Mouse(227, 43));
+            Assert.Equal((int)(1000f / 369 * 184), track.Value);
+
+            // Grabbed at its right edge (X 78.9 to 88.9 at 100) and dragged to the left, the bar
+            // stops at MinimumValue.
+            track.MinimumValue = 100;
+            track.Value = 100;
+            Util.Raise(track, "OnMouseDown", Util.Mouse(88, 43));
+            Util.Raise(track, "OnMouseMove", Util.Mouse(80, 43));
+            Assert.Equal(100, track.Value);
         }
 
         [Fact]
@@ -143,9 +161,14 @@ namespace CloudToolkit050.Tests
             track.Value = -1;
             Assert.Equal(250, track.Value);
             Assert.Equal(1, raised);
+            IntPtr handle = track.Handle;
+            bool invalidated = false;
+            track.Invalidated += delegate { invalidated = true; };
             track.MaximumValue = 200;
             Assert.Equal(200, track.Value);
             Assert.Equal("100%", Util.Field<string>(track, "valueText"));
+            Assert.Equal(track.Width - 42f, Util.Field<RectangleF>(track, "adjusterBarRectangle").X, 2);
+            Assert.True(invalidated);
             track.MinimumValue = 210;
             Assert.Equal(210, track.Value);
             Assert.Equal(1, raised);
@@ -159,7 +182,11 @@ namespace CloudToolkit050.Tests
             track.Value = 250;
             Func<Color, bool> red = c => c.A > 0 && c.R > 150 && c.G < 100;
             Assert.Equal(0, Util.Count(Util.Draw(track), red));
+            IntPtr handle = track.Handle;
+            bool invalidated = false;
+            track.Invalidated += delegate { invalidated = true; };
             track.ShowText = true;
+            Assert.True(invalidated);
             Assert.True(Util.Count(Util.Draw(track), red) > 10);
         }
 
