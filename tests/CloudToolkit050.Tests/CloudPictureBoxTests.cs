@@ -23,6 +23,11 @@ namespace CloudToolkit050.Tests
             return box;
         }
 
+        static Bitmap Fitted(int width, int height, int imageWidth, int imageHeight)
+        {
+            return Util.Draw(Box(width, height, Util.Solid(imageWidth, imageHeight, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+        }
+
         [Fact]
         public void DrawsImageStretchedNoneOrFitted()
         {
@@ -32,27 +37,27 @@ namespace CloudToolkit050.Tests
             Assert.True(IsRed(none.GetPixel(38, 38)));
             Assert.False(IsRed(none.GetPixel(45, 45)));
 
-            Bitmap wide = Util.Draw(Box(300, 300, Util.Solid(400, 200, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap wide = Fitted(300, 300, 400, 200);
             Assert.False(IsRed(wide.GetPixel(150, 70)));
             Assert.True(IsRed(wide.GetPixel(150, 80)));
             Assert.True(IsRed(wide.GetPixel(150, 220)));
             Assert.False(IsRed(wide.GetPixel(150, 230)));
-            Bitmap tall = Util.Draw(Box(300, 300, Util.Solid(200, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap tall = Fitted(300, 300, 200, 400);
             Assert.False(IsRed(tall.GetPixel(70, 150)));
             Assert.True(IsRed(tall.GetPixel(80, 150)));
-            Bitmap square = Util.Draw(Box(300, 200, Util.Solid(400, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap square = Fitted(300, 200, 400, 400);
             Assert.False(IsRed(square.GetPixel(45, 100)));
             Assert.True(IsRed(square.GetPixel(55, 100)));
             Assert.True(IsRed(square.GetPixel(245, 100)));
             Assert.False(IsRed(square.GetPixel(255, 100)));
             // Wider (or narrower) in shape than the image, the control still holds it whole.
-            Bitmap wider = Util.Draw(Box(600, 150, Util.Solid(400, 200, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap wider = Fitted(600, 150, 400, 200);
             Assert.False(IsRed(wider.GetPixel(140, 75)));
             Assert.True(IsRed(wider.GetPixel(160, 75)));
-            Bitmap narrower = Util.Draw(Box(150, 600, Util.Solid(200, 400, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap narrower = Fitted(150, 600, 200, 400);
             Assert.False(IsRed(narrower.GetPixel(75, 140)));
             Assert.True(IsRed(narrower.GetPixel(75, 160)));
-            Bitmap small = Util.Draw(Box(300, 300, Util.Solid(100, 100, Color.Red), CloudPictureBox.EnumBackgroundImageStyle.Fit));
+            Bitmap small = Fitted(300, 300, 100, 100);
             Assert.False(IsRed(small.GetPixel(95, 150)));
             Assert.True(IsRed(small.GetPixel(105, 150)));
         }
