@@ -479,7 +479,7 @@ namespace CloudToolkit050
          {
              components = new System.ComponentModel.Container();
              this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-             this.Resize += new System.EventHandler(this.CloudSlideshow_Resize);
+             this.Resize += new System.EventHandler(this.CloudPictureBox_Resize);
          }
 
          /// <summary>
@@ -501,7 +501,7 @@ namespace CloudToolkit050
          /// Resets the gradient points to the new height and rebuilds the brush, so the gradient
          /// spans the resized control.
          /// </summary>
-         private void CloudSlideshow_Resize(object sender, EventArgs e)
+         private void CloudPictureBox_Resize(object sender, EventArgs e)
          {
              firstGradientPoint = new Point(0, 0);
              secondGradientPoint = new Point(0, this.Height);
