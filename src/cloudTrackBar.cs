@@ -422,7 +422,7 @@ namespace CloudToolkit050
 
             // Uses valueChange from the previous calculateValueChange. Callers that change the
             // width run calculateValueChange before this or again after it.
-            adjusterBarRectangle = new RectangleF(adjusterRectangle.X + (value / (float)valueChange), this.Height / 2 - adjusterBarHeight / 2,
+            adjusterBarRectangle = new RectangleF(adjusterRectangle.X + (value / valueChange), this.Height / 2 - adjusterBarHeight / 2,
                 adjusterBarWidth, adjusterBarHeight);
 
             gradientBrush_minus = new System.Drawing.Drawing2D.LinearGradientBrush(
@@ -507,12 +507,9 @@ namespace CloudToolkit050
         //set the valueChange variable : value of each pixel of adjuster
         private void calculateValueChange()
         {
-            float denamereKol = maximumValue;
-            float sureKol = adjusterRectangle.Width;
-
             // When the track width is 0 or negative (control too narrow for the marks), this gives
             // infinity or a negative ratio.
-            valueChange = denamereKol / sureKol;
+            valueChange = maximumValue / adjusterRectangle.Width;
         }
 
         //Value property
