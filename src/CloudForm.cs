@@ -45,7 +45,7 @@ namespace CloudToolkit050
         private Rectangle captionRectangle;
         private RectangleF lowerCaptionPart;
         private Rectangle innerBorderRectangle;
-        private Pen bigBorderPen; private Pen bigBroderPen_Disabled;
+        private Pen bigBorderPen; private Pen bigBorderPen_Disabled;
         private Point mouseClickedPoint;
         private Point menustripPoint;
         private List<MenuStrip> menustrips;
@@ -64,7 +64,7 @@ namespace CloudToolkit050
             this.SetStyle(ControlStyles.ResizeRedraw, true);
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-            bigBorderPen = new Pen(Color.FromArgb(176, 207, 247)); bigBroderPen_Disabled = new Pen(Color.FromArgb(212, 222, 236)); bigBorderPen.Width = 3; bigBroderPen_Disabled.Width = 3;
+            bigBorderPen = new Pen(Color.FromArgb(176, 207, 247)); bigBorderPen_Disabled = new Pen(Color.FromArgb(212, 222, 236)); bigBorderPen.Width = 3; bigBorderPen_Disabled.Width = 3;
             menustrips = new List<MenuStrip>();
             toolstrips = new List<ToolStrip>();
             rend = new CloudToolstripRenderer();
@@ -358,9 +358,9 @@ namespace CloudToolkit050
                 }
                 else
                 {
-                    e.DrawLine(bigBroderPen_Disabled, new Point(2, captionHeight + 1), new Point(2, this.Height - 3));
-                    e.DrawLine(bigBroderPen_Disabled, new Point(2, this.Height - 3), new Point(this.Width - 3, this.Height - 3));
-                    e.DrawLine(bigBroderPen_Disabled, new Point(this.Width - 3, this.Height - 3), new Point(this.Width - 3, captionHeight + 1));
+                    e.DrawLine(bigBorderPen_Disabled, new Point(2, captionHeight + 1), new Point(2, this.Height - 3));
+                    e.DrawLine(bigBorderPen_Disabled, new Point(2, this.Height - 3), new Point(this.Width - 3, this.Height - 3));
+                    e.DrawLine(bigBorderPen_Disabled, new Point(this.Width - 3, this.Height - 3), new Point(this.Width - 3, captionHeight + 1));
                 }
             }
         }

@@ -548,8 +548,8 @@ namespace CloudToolkit050
                         // In design mode no sorting happens, but the move lockout still starts.
                         if (this.DesignMode == false)
                         {
-                            CloudGroupBoxContainer proPanel = this.Parent as CloudGroupBoxContainer;
-                            proPanel.SortItems();
+                            CloudGroupBoxContainer groupContainer = this.Parent as CloudGroupBoxContainer;
+                            groupContainer.SortItems();
                         }
                         isControlJustMoved = true;
                         timer1.Start();

@@ -24,7 +24,7 @@ namespace CloudToolkit050
         private Color firstGradientColor_2;
         private Color secondGradientColor_1;
         private Color secondGradientColor_2;
-        private Brush manuItemBrush;
+        private Brush menuItemBrush;
 
         public CloudToolstripRenderer()
         {
@@ -32,7 +32,7 @@ namespace CloudToolkit050
             firstGradientColor_2 = Color.FromArgb(229, 238, 249);
             secondGradientColor_1 = Color.FromArgb(218, 231, 247);
             secondGradientColor_2 = Color.FromArgb(233, 242, 253);
-            manuItemBrush = new SolidBrush(Color.FromArgb(223, 237, 254));
+            menuItemBrush = new SolidBrush(Color.FromArgb(223, 237, 254));
         }
 
         /// <summary>
