@@ -251,24 +251,24 @@ namespace CloudToolkit050
         /// </summary>
         private void fillCaption(Graphics e)
         {
-            Pen p3 = new Pen(Color.FromArgb(221, 233, 248));
-            Pen p4 = new Pen(Color.FromArgb(194, 216, 243));
+            Pen upperLinePen = new Pen(Color.FromArgb(221, 233, 248));
+            Pen lowerLinePen = new Pen(Color.FromArgb(194, 216, 243));
             if (isThisActive)
             {
                 e.FillPolygon(gradientCaptionBrush2, captionpoints);
                 e.FillRectangle(gradientCaptionBrush3, lowerCaptionPart);
-                e.DrawLine(p3, new Point(0, captionHeight), new Point(this.Width, captionHeight));
-                e.DrawLine(p4, new Point(0,captionHeight+1), new Point(this.Width, captionHeight + 1));
+                e.DrawLine(upperLinePen, new Point(0, captionHeight), new Point(this.Width, captionHeight));
+                e.DrawLine(lowerLinePen, new Point(0,captionHeight+1), new Point(this.Width, captionHeight + 1));
             }
             else
             {
                 e.FillPolygon(gradientCaptionBrush2_Disabled, captionpoints);
                 e.FillRectangle(gradientCaptionBrush3_Disabled, lowerCaptionPart);
-                e.DrawLine(p3, new Point(0,captionHeight), new Point( this.Width,captionHeight));
-                e.DrawLine(p4, new Point(0,captionHeight+1), new Point(this.Width, captionHeight+1));
+                e.DrawLine(upperLinePen, new Point(0,captionHeight), new Point( this.Width,captionHeight));
+                e.DrawLine(lowerLinePen, new Point(0,captionHeight+1), new Point(this.Width, captionHeight+1));
             }
-            p3.Dispose();
-            p4.Dispose();
+            upperLinePen.Dispose();
+            lowerLinePen.Dispose();
         }
         /// <summary>
         /// Recomputes everything that depends on size. The caption buttons are right-aligned with a
@@ -416,13 +416,13 @@ namespace CloudToolkit050
             {
                 System.Windows.Forms.MenuStrip ms = (System.Windows.Forms.MenuStrip)e.Control;
                  ms.Renderer = rend;
-                menustrips.Add((MenuStrip)e.Control);
+                menustrips.Add(ms);
             }
             else if (e.Control.GetType().ToString() == "System.Windows.Forms.ToolStrip")
             {
                 ToolStrip ts = (ToolStrip)e.Control;
                 ts.Renderer = rend;
-                toolstrips.Add((ToolStrip)e.Control);
+                toolstrips.Add(ts);
             }
 
             else if (e.Control.GetType().ToString() == "System.Windows.Forms.StatusStrip")
