@@ -360,10 +360,10 @@ namespace CloudToolkit050
                              float y = (this.Height / 2) - (scaledImageHeight / 2);
                              if (backgroundImageTransparency < 100)
                              {
-                                 e.Graphics.DrawImage(transparentImage, (float)x, (float)y, (float)scaledImageWidth, (float)scaledImageHeight);
+                                 e.Graphics.DrawImage(transparentImage, x, y, scaledImageWidth, scaledImageHeight);
                              }
                              else  {
-                                 e.Graphics.DrawImage(backgroundImage, (float)x, (float)y, (float)scaledImageWidth, (float)scaledImageHeight);
+                                 e.Graphics.DrawImage(backgroundImage, x, y, scaledImageWidth, scaledImageHeight);
                              }
                          }
                          else
@@ -391,11 +391,11 @@ namespace CloudToolkit050
                              float y = (this.Height / 2) - (scaledImageHeight / 2);
                              if (backgroundImageTransparency < 100)
                              {
-                                 e.Graphics.DrawImage(transparentImage, (float)x, (float)y, (float)scaledImageWidth, (float)scaledImageHeight);
+                                 e.Graphics.DrawImage(transparentImage, x, y, scaledImageWidth, scaledImageHeight);
                              }
                              else
                              {
-                                 e.Graphics.DrawImage(backgroundImage, (float)x, (float)y, (float)scaledImageWidth, (float)scaledImageHeight);
+                                 e.Graphics.DrawImage(backgroundImage, x, y, scaledImageWidth, scaledImageHeight);
                              }
                          }
                      }
